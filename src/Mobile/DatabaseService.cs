@@ -47,5 +47,7 @@ namespace Translator
         [JsonPropertyName("word_en_wrong3")] public string WordEnWrong3 { get; set; }
     }
 
+#if ANDROID
     public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant { }
+#endif
 }

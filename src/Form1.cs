@@ -81,12 +81,26 @@ namespace Translator
 
         private void btnBack_Click(object sender, EventArgs e)
         {
-            this.txtBoxEX.ReduceLogPage();
+            try
+            {
+                this.txtBoxEX.ReduceLogPage();
+            }
+            catch (Exception ex)
+            {
+                MyMessages.ShowErroMsg(ex.Message);
+            }
         }
 
         private void btnForward_Click(object sender, EventArgs e)
         {
-            this.txtBoxEX.IncreaseLogPage();
+            try
+            {
+                this.txtBoxEX.IncreaseLogPage();
+            }
+            catch (Exception ex)
+            {
+                MyMessages.ShowErroMsg(ex.Message);
+            }
         }
     }
 }

@@ -45,9 +45,6 @@ namespace Translator
 
                 string s = new MyWebRequestPOST(this.URL, strPar, Encoding.GetEncoding("UTF-8")) { URLEnc = true }.GetRequestRespons();
 
-                // The raw reply replaces the clipboard contents; this only works on an STA thread.
-                Clipboard.SetText(s);
-
                 Regex regex = new Regex(@"\\"",\\""originalText\\"":\\""(?<get>[^\\]*)?\\"",");
 
                 MatchCollection mCol = regex.Matches(s);

@@ -1,6 +1,5 @@
 using System.Text;
 using System.Web;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Translator.Tests
@@ -55,18 +54,14 @@ namespace Translator.Tests
         }
 
         [Fact]
-        public void LiveDoorTakesTheLastOriginalTextAndCopiesTheReply()
+        public void LiveDoorTakesTheLastOriginalText()
         {
             string reply = "{\"result\":\"{\\\"source\\\":{\\\"lang\\\":\\\"en\\\",\\\"originalText\\\":\\\"good dog\\\",\\\"n\\\":1},\\\"target\\\":{\\\"lang\\\":\\\"ja\\\",\\\"originalText\\\":\\\"良い犬\\\",\\\"n\\\":1}}\"}";
             using (var server = new FakeServer(r => reply))
             {
                 var liveDoor = new TranslatorLiveDoor { URL = server.Url + "text/" };
 
-                FakeServer.RunSta(() =>
-                {
-                    Assert.Equal("良い犬", liveDoor.GetTranslatedSentence("good dog"));
-                    Assert.Equal(reply, Clipboard.GetText());
-                });
+                Assert.Equal("良い犬", liveDoor.GetTranslatedSentence("good dog"));
                 Assert.Equal("m=ajaxExecute&translateParams.slang=en&translateParams.tlang=ja&translateParams.originalText=good+dog&translateParams.langDetect=N", server.Requests[0].Body);
             }
         }

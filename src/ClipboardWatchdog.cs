@@ -35,14 +35,19 @@ namespace Translator
                     {
                         this.Text = Clipboard.GetText();
                         storeText = this.Text;
-                        // Throws if nobody is subscribed, and any exception, including that one,
-                        // silently ends the loop.
+                        // Throws if nobody is subscribed; any exception, including that one, ends
+                        // the loop and goes on to the caller.
                         changeClipBoard(this, EventArgs.Empty);
                     }
                 }
             }
-            catch
+            catch (ThreadAbortException)
             {
+                // The program is ending and stops this thread; that is no failure to report.
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message);
             }
         }
         /// <summary>

@@ -11,18 +11,18 @@ namespace Translator
 
         public string ConvertString(string text)
         {
-            // Replacements run in order, so &amp;gt; becomes &gt; and then stays as is because
-            // &gt; has already been handled; &#010; is dropped, not turned into a line break.
+            // Replacements run in order and &amp; comes last, so &amp;gt; or &amp;apos; becomes
+            // &gt; or &apos; and stays as is; &#010; is dropped, not turned into a line break.
             return text.Replace("&gt;", ">").
                         Replace("&lt;", "<").
                         Replace("&quot;", "\"").
-                        Replace("&amp;","&").
                         Replace("&apos;","'").
                         Replace("&nbsp;", " ").
                         Replace("&copy;","©").
                         Replace("&#34;","\"").
                         Replace("&#39;","'").
-                        Replace("&#010;","");
+                        Replace("&#010;","").
+                        Replace("&amp;","&");
         }
 
     }

@@ -36,9 +36,23 @@ namespace Translator
                 this.cmb1.SelectedIndex = st.SelectedIndexCmb1;
             }
 
-            // クリップボードの監視は別スレッド(STA)で行う
+            // クリップボードの監視は別スレッド(STA)で行う．監視が止まったときはその理由を出す
             this.watchdog.changeClipBoard += (s, ev) => this.BeginInvoke(new Action<string>(this.TranslateClipboard), this.watchdog.Text);
-            Thread th = new Thread(this.watchdog.StartWatch) { IsBackground = true };
+            Thread th = new Thread(() =>
+            {
+                try
+                {
+                    this.watchdog.StartWatch();
+                }
+                catch (ThreadAbortException)
+                {
+                    // 終了時に止められただけ
+                }
+                catch (Exception ex)
+                {
+                    MyMessages.ShowErroMsg(ex.Message);
+                }
+            }) { IsBackground = true };
             th.SetApartmentState(ApartmentState.STA);
             th.Start();
         }

@@ -82,21 +82,19 @@ namespace Translator
 
                 // Headers and the length must all be set before this call, since writing the body
                 // begins the request.
-                Stream paramStream = httpWRequest.GetRequestStream();
-                paramStream.Write(byteArray, 0, byteArray.Length);
-                paramStream.Close();
-
-                WebResponse response = httpWRequest.GetResponse();
-
-                Stream resStem = response.GetResponseStream();
+                using (Stream paramStream = httpWRequest.GetRequestStream())
+                {
+                    paramStream.Write(byteArray, 0, byteArray.Length);
+                }
 
                 // The reply is decoded with Enc and the charset the server declares is not
                 // checked.
-                StreamReader sr = new StreamReader(resStem, myEnc);
-
-                responsText = sr.ReadToEnd();
-                sr.Close();
-                resStem.Close();
+                using (WebResponse response = httpWRequest.GetResponse())
+                using (Stream resStem = response.GetResponseStream())
+                using (StreamReader sr = new StreamReader(resStem, myEnc))
+                {
+                    responsText = sr.ReadToEnd();
+                }
                 return responsText;
             }
 

@@ -68,7 +68,7 @@ namespace Translator
                 return true;
             }
 
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>
@@ -93,14 +93,13 @@ namespace Translator
         /// </summary>
         public void ChangeLogPage(int index)
         {
-            // SelectedIndex is set before the lookup, so an index out of range is still stored
-            // even though the text is left unchanged.
-            this.SelectedIndex = index;
-
+            // SelectedIndex is set only after the lookup, so an index out of range leaves both
+            // the text and the index unchanged.
             try
             {
                 {
-                    this.Text = this.LogList[this.SelectedIndex];
+                    this.Text = this.LogList[index];
+                    this.SelectedIndex = index;
                 }
             }
             catch (Exception e)

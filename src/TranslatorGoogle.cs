@@ -70,19 +70,19 @@ namespace Translator
                 }
 
                 // 変換できなかった文字(特にユニコード)を変換
-                Regex regexRep = new Regex(@"\\u[0-9]+[a-z]{0,2}");
+                Regex regexRep = new Regex(@"\\u[0-9a-fA-F]{4}");
                 MatchCollection mCol = regexRep.Matches(strRes);
-                // Every match rewrites the backslash to a percent and decodes the whole string
-                // again, so percent signs already in the result are decoded too.
+                // Each match alone is rewritten from a backslash to a percent escape and decoded,
+                // so '+' and '%' elsewhere in the result stay as they are.
                 if (mCol.Count >= 1)
                 {
                     foreach (Match m in mCol)
                     {
                         String strResource = m.Value;
                         String strReplace = strResource.Replace(@"\", @"%");
-                        strRes = strRes.Replace(strResource, strReplace);
                         // Shift-jis に戻してエスケープシーケンスをもとの文字に戻す．
-                        strRes = HttpUtility.UrlDecode(strRes, System.Text.Encoding.GetEncoding("shift-jis"));
+                        strReplace = HttpUtility.UrlDecode(strReplace, System.Text.Encoding.GetEncoding("shift-jis"));
+                        strRes = strRes.Replace(strResource, strReplace);
                     }
                 }
                 // 改行ノ文字列を \r \n -> 実際の改行にする

@@ -89,11 +89,9 @@ namespace Translator
                 {
                     strRes += m.Groups["get"].Value;
                 }
-                strRes = strRes.Replace("\\\"", "\"");
-                // Backslash escapes are turned into percent escapes so that UrlDecode can turn
-                // them back into characters.
-                strRes = strRes.Replace("\\", "%");
-                strRes = HttpUtility.UrlDecode(strRes, System.Text.Encoding.GetEncoding("shift-jis"));
+                // The JSON string escapes (\", \\, \n, \uXXXX and the rest) are turned back into
+                // characters; '+' and '%' in the result stay as they are.
+                strRes = Regex.Unescape(strRes);
 
                 return strRes;
             }

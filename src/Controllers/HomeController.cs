@@ -19,6 +19,7 @@ namespace Translator.Controllers
 
         //Met init------Recibe información del formulario------Crea usuario-------Retorna a Register--------//
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult CreatePerson(FormCollection pFormCollection)
         {
             bool pBaptism = true;
@@ -76,6 +77,8 @@ namespace Translator.Controllers
             return PartialView("_Edit", profile);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult EditProfile(FormCollection pFormCollection)
         {
             bool pBaptism = true;
@@ -103,6 +106,8 @@ namespace Translator.Controllers
             return RedirectToAction("Register");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteProfile(FormCollection pFormCollection)
         {
             var pPersonID = pFormCollection["pPersonID"];

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Linq;
@@ -41,7 +42,13 @@ namespace Translator.HotKeys {
 
 			// A zero window handle ties the hot key to the calling thread, so WM_HOTKEY arrives
 			// through the message loop that PreFilterMessage sees.
-			RegisterHotKey(IntPtr.Zero, id, hk.Modifiers.value, (int)hk.Key);
+			// A key combination taken by another application fails here; the atom is released and
+			// the failure goes to the caller.
+			if (RegisterHotKey(IntPtr.Zero, id, hk.Modifiers.value, (int)hk.Key) == 0) {
+				int error = Marshal.GetLastWin32Error();
+				GlobalDeleteAtom(id);
+				throw new Win32Exception(error);
+			}
 
 			// Both maps are kept in step; registering the same hot key twice throws here because
 			// Dictionary.Add rejects duplicate keys.
@@ -68,10 +75,10 @@ namespace Translator.HotKeys {
 
 				if (hotKeyHandlers != null) {
 					try {
-						// An id missing from the map throws inside the try, and that lookup
-						// failure is reported the same way as an exception from a handler.
+						// Only an id missing from the map is reported here; an exception from a
+						// handler goes on to the message loop.
 						hotKeyHandlers(this, IdToHotKey[id]);
-					} catch {
+					} catch (KeyNotFoundException) {
 						Console.WriteLine("Not Registered HotKey event!");
 					}
 					

@@ -104,15 +104,17 @@ namespace Translator.Html {
 						throw new ParserException();
 
 					default:
-						// ParseElement returns only after the child's own content and closing tag
-						// are parsed.
-						Element child = ParseElement();
-						// A new <li> directly inside an open <li> ends that item: it is added to
-						// the grandparent and this loop returns, so the outer list continues.
-						if (ShouldBeSibling(parent, child)) {
-							parent.Parent.AddChild(child);
+						string childName = ReadWord();
+						// A new <li> directly inside an open <li> ends that item: the tag is put back
+						// and this loop returns, so the grandparent parses it as its next child.
+						if (ShouldBeSibling(parent, childName)) {
+							reader.Push("<" + childName);
 							return;
 						} else {
+							reader.Push(childName);
+							// ParseElement returns only after the child's own content and closing tag
+							// are parsed.
+							Element child = ParseElement();
 							parent.AddChild(child);
 						}
 						break;
@@ -121,10 +123,10 @@ namespace Translator.Html {
 			}
 		}
 
-		private bool ShouldBeSibling(Element parent, Element child) {
+		private bool ShouldBeSibling(Element parent, string childName) {
 			switch (parent.Name.ToLower()) {
 			case "li":
-				switch (child.Name.ToLower()) {
+				switch (childName.ToLower()) {
 				case "li":
 					return true;
 				}

@@ -71,8 +71,10 @@ namespace Translator
                     foreach (var btn in answersButtons)
                     {
                         // Emptying every button first is what marks its slot as free for the
-                        // placement loop below.
+                        // placement loop below; answers are taken again only now that a new word is
+                        // shown.
                         btn.Text = "";
+                        btn.IsEnabled = true;
                     }
 
                     // Losowy wybór dla przycisków
@@ -152,11 +154,8 @@ namespace Translator
             }
             else
             {
-                // Jeśli nie koniec, włączamy przyciski i szukamy następnych słów
-                foreach (var btn in answersButtons)
-                    btn.IsEnabled = true;
-                // Buttons are re-enabled before the next request, so they accept clicks while the
-                // new word is still loading.
+                // Jeśli nie koniec, szukamy następnych słów; the buttons stay disabled until the
+                // new word is placed, so the word just answered cannot be scored again.
                 await PobierzSlowo();
             }
         }
@@ -198,10 +197,7 @@ namespace Translator
             _currentWordCount = 0;
             _score = 0;
 
-            // Przywracamy inputy
-            foreach (Button b in new[] { Button1, Button2, Button3, Button4 })
-                b.IsEnabled = true;
-
+            // Inputs come back once the first word of the new session is placed.
             GameGrid.IsVisible = true;
             EndScreen.IsVisible = false;
 

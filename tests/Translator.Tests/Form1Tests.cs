@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -50,6 +52,45 @@ namespace Translator.Tests
                 });
             }
             File.Delete(file);
+        }
+
+        [Fact]
+        public void ResultBoxSelectsAllAndPassesOtherCommandKeysToTheForm()
+        {
+            FakeServer.RunSta(() =>
+            {
+                using (var form = new Form1())
+                {
+                    bool shortcut = false;
+                    form.Menu = new MainMenu(new[] { new MenuItem("Translate", (s, e) => shortcut = true, Shortcut.CtrlT) });
+                    var box = form.txtBoxEX;
+                    box.SetLogItem("猫");
+                    var msg = Message.Create(box.Handle, 0x100, IntPtr.Zero, IntPtr.Zero);
+                    var processCmdKey = typeof(TextBoxMemLog).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                    Assert.True((bool)processCmdKey.Invoke(box, new object[] { msg, Keys.Control | Keys.A }));
+                    Assert.Equal(1, box.SelectionLength);
+                    Assert.True((bool)processCmdKey.Invoke(box, new object[] { msg, Keys.Control | Keys.T }));
+                    Assert.True(shortcut);
+                }
+            });
+        }
+
+        [Fact]
+        public void WatchdogThatCannotGoOnStopsWithAnErrorForItsCaller()
+        {
+            FakeServer.RunSta(() => Clipboard.SetText("start"));
+            Exception error = null;
+            var watchdog = new ClipboardWatchdog();
+            var thread = new Thread(() => { try { watchdog.StartWatch(); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Thread.Sleep(500);
+
+            // Nobody is subscribed, so the change cannot be handed on.
+            FakeServer.RunSta(() => Clipboard.SetText("猫"));
+            Assert.True(thread.Join(5000));
+            Assert.NotNull(error);
         }
     }
 }

@@ -29,12 +29,12 @@ namespace Translator.Tests
         {
             using (var server = new FakeServer(r => r.Method == "GET"
                 ? "<input type=\"hidden\" name=\"TTcrumb\" value=\"c0ffee\">"
-                : "{\"ResultSet\":{\"SourceText\":\"x\",\"ResultText\":\"I am a \\\"cat\\\" \\u732b\"}}"))
+                : "{\"ResultSet\":{\"SourceText\":\"x\",\"ResultText\":\"I am a \\\"cat\\\" \\u732b, 1+1 is 100%\\nyes\"}}"))
             {
                 server.UseAsProxy();
                 var yahoo = new TranslatorYahoo { URL = server.Url + "TranslationText" };
 
-                Assert.Equal("I am a \"cat\" 猫", yahoo.GetTranslatedSentence("私は猫です"));
+                Assert.Equal("I am a \"cat\" 猫, 1+1 is 100%\nyes", yahoo.GetTranslatedSentence("私は猫です"));
                 Assert.Equal("GET", server.Requests[0].Method);
                 Assert.Equal("/TranslationText", server.Requests[1].Path);
                 Assert.Equal("p=" + Enc("私は猫です") + "&ieid=ja&oeid=en&results=1000&formality=0&_crumb=c0ffee&output=json", server.Requests[1].Body);

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Linq;
 
 namespace Translator.HotKeys {
-	class MessageFilter : IMessageFilter {
+	class MessageFilter : IMessageFilter, IDisposable {
 		private Dictionary<short, HotKey> IdToHotKey = new Dictionary<short, HotKey>();
 		private Dictionary<HotKey, short> HotKeyToId = new Dictionary<HotKey, short>();
 
@@ -90,7 +90,9 @@ namespace Translator.HotKeys {
 			return false;
 		}
 
-		~MessageFilter() {
+		// A zero-handle hot key can be unregistered only by the thread that registered it, so the
+		// owner disposes the filter there; a finalizer would run on the finalizer thread.
+		public void Dispose() {
 			while(HotKeyToId.Keys.Count > 0)
 				this.UnregisterHotKey(HotKeyToId.Keys.First());
 		}

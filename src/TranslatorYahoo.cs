@@ -34,7 +34,7 @@ namespace Translator
         /// <summary>
         /// _crumb の作成に必須．取得しないと翻訳がされなくなる．
         /// </summary>
-        private string GetPostURL()
+        private string GetPostData()
         {
             // The crumb is read from the page HTML each call, so every translation costs two
             // requests.
@@ -43,8 +43,8 @@ namespace Translator
             Regex regex = new Regex("name=\"TTcrumb\" value=\"(?<get>[^\"]+)?\"");
             // If the crumb field is not found the group value is empty and the form is posted with
             // an empty _crumb.
-            string strPar = regex.Match(res).Groups["get"].Value;
-            return this.Post_Data.Replace("CRUMB", strPar);
+            string crumb = regex.Match(res).Groups["get"].Value;
+            return this.Post_Data.Replace("CRUMB", crumb);
         }
 
         #endregion
@@ -57,11 +57,8 @@ namespace Translator
         /// </summary>
         public override string GetTranslatedSentence(string text)
         {
-            string url = this.GetPostURL();
-
-            bool chk = ChkIncludedUnicode(text);
-            string strPar = url;
-            if (chk)
+            string strPar = this.GetPostData();
+            if (ChkIncludedUnicode(text))
             {
                 // Text containing kanji, kana or Japanese punctuation goes ja to en; everything
                 // else goes en to ja.

@@ -43,8 +43,6 @@ namespace Translator
 
         public override string GetRequestRespons()
         {
-            string responsText = "";
-            string postData;
             try
             {
                 if (URLEnc)
@@ -54,18 +52,15 @@ namespace Translator
                     Param = new MyURLEncoder(Param).GetEncodedURL();
                 }
 
-                Encoding myEnc = Enc;
-
                 HttpWebRequest httpWRequest = (HttpWebRequest)WebRequest.Create(URL);
 
                 if (CookieContainer != null)
                 {
                     httpWRequest.CookieContainer = CookieContainer;
                 }
-                postData = Param;
                 // Sent as ASCII, which works only because the body has already been URL encoded;
                 // unencoded Japanese text would turn into question marks.
-                byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(postData);
+                byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(Param);
 
                 httpWRequest.Method = "POST";
                 httpWRequest.ContentType = "application/x-www-form-urlencoded";
@@ -91,11 +86,10 @@ namespace Translator
                 // checked.
                 using (WebResponse response = httpWRequest.GetResponse())
                 using (Stream resStem = response.GetResponseStream())
-                using (StreamReader sr = new StreamReader(resStem, myEnc))
+                using (StreamReader sr = new StreamReader(resStem, Enc))
                 {
-                    responsText = sr.ReadToEnd();
+                    return sr.ReadToEnd();
                 }
-                return responsText;
             }
 
             catch (Exception e)

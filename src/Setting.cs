@@ -98,11 +98,9 @@ namespace Translator
             {
                 // デシリアライズして、インスタンスを得る
                 XmlSerializer xs = new XmlSerializer(typeof(Setting));
-                Setting st = (Setting)xs.Deserialize(sr); 
                 // Replaces the shared instance, but the object Load was called on is not changed;
                 // callers must read Instance again afterwards.
-                instance = st;
-                st = null;
+                instance = (Setting)xs.Deserialize(sr);
                 sr.Close();
             }
             catch (Exception e)

@@ -97,10 +97,8 @@ namespace Translator
             // the text and the index unchanged.
             try
             {
-                {
-                    this.Text = this.LogList[index];
-                    this.SelectedIndex = index;
-                }
+                this.Text = this.LogList[index];
+                this.SelectedIndex = index;
             }
             catch (Exception e)
             {

@@ -14,7 +14,8 @@ namespace Translator
         /// </summary>
         private readonly HttpClient _httpClient = new HttpClient();
         private string _correctAnswer;
-        private bool _isEnglishToPolish = true; // Domyślnie EN -> PL// Liczniki sesji
+        private bool _isEnglishToPolish = true; // Domyślnie EN -> PL
+        // Liczniki sesji
         private int _currentWordCount = 0;
         private const int MaxWordsInSession = 20;
         private int _score = 0;
